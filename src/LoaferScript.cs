@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the base behaviour alone: it waits, gets distracted and returns home.
+/// </summary>
+public class LoaferScript : BullyScript
+{
+}
