@@ -60,7 +60,7 @@ public class CharacterAnimationController : MonoBehaviour
 
     void PowerEvent()
     {
-        if (powerScript.GetCurrentPowerState() == CharacterPowerScript.PowerState.ON)
+        if (powerScript.GetCurrentPowerState() == CharacterPowerScript.PowerState.On)
         {
             // The power effect is flipped only when power turns on, so turning while powered keeps
             // its old facing.
