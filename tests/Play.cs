@@ -1,14 +1,56 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
+using System.IO;
 using UnityEngine;
 
-/// <summary>Runs the game as the example does, for the tests.</summary>
+/// <summary>Runs the example's scenes with typed-style commands, for the tests.</summary>
 public static class Play
 {
+    public static readonly List<string> Printed = new List<string>();
+
     public static void Register()
     {
-        string[] names = { "StartMenu", "LevelSelection", "Credits", "Tutorial_Level", "Level1_Remake", "Level2_Remake", "Level_4", "Level_5" };
-        Host.SetScenes(names.Select(n => new KeyValuePair<string, Action>(n, () => { })).ToArray());
+        Scenes.Register();
+    }
+
+    /// <summary>Loads a scene with a new save folder holding the given completed levels.</summary>
+    public static void Start(int scene, params int[] completed)
+    {
+        foreach (string axis in new[] { "Horizontal Boy", "Horizontal Girl", "Vertical" })
+            Host.SetAxis(axis, 0);
+        Printed.Clear();
+        Host.Print = Printed.Add;
+        Scenes.Register();
+        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        SaveGameManager.Init();
+        foreach (int level in completed)
+            SaveGameManager.SaveCompletedLevel(level);
+        Time.timeScale = 1;
+        Host.Load(scene);
+    }
+
+    public static void Run(params string[] commands)
+    {
+        foreach (string command in commands)
+            Program.Run(command);
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+            Host.Frame();
+    }
+
+    /// <summary>Sets an axis for one frame, then back to zero for one.</summary>
+    public static void Push(string axis, int value)
+    {
+        Run("axis " + axis + " " + value);
+        Frames(1);
+        Run("axis " + axis + " 0");
+        Frames(1);
+    }
+
+    public static T Find<T>(string name) where T : Component
+    {
+        return GameObject.Find(name).GetComponent<T>();
     }
 }
