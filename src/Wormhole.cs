@@ -112,7 +112,8 @@ public class Wormhole : EnvironmentScript
         isLocked = false;
 
         sprite.sprite = openDoor;
-        // The partner's sprite also changes, but only this door's isLocked is cleared.
+        // The partner is unlocked and shown open too.
+        wh.isLocked = false;
         wh.sprite.sprite = openDoor;
     }
 

@@ -28,6 +28,21 @@ public static class Play
         Host.Load(scene);
     }
 
+    /// <summary>Loads a level and runs its camera intro, after which the children can move.</summary>
+    public static void Level(int scene = 3)
+    {
+        Start(scene);
+        Frames(180);
+    }
+
+    /// <summary>Puts an object at a spot (a child stands on the floor at y 0.8).</summary>
+    public static Transform Place(string name, float x, float y = 0.8f)
+    {
+        Transform placed = GameObject.Find(name).transform;
+        placed.position = new Vector3(x, y, 0);
+        return placed;
+    }
+
     public static void Run(params string[] commands)
     {
         foreach (string command in commands)
