@@ -104,6 +104,24 @@ public class EndTests
         Assert.Equal("Girl", deaths.Last().ToString());
     }
 
+    [Theory]
+    [InlineData("Looker", 52.6f, 7)]
+    [InlineData("Yeller", 10, 6)]
+    public void CaughtByALookersSquareOrAShotBringsTheLookerOrYellerForward(string source, float x, int order)
+    {
+        Play.Level();
+        if (source == "Yeller")
+        {
+            BullyProjectileScript shot = (BullyProjectileScript)Object.Instantiate(Play.Find<YellerScript>("Yeller").ProjectilePrefab, new Vector3(x, 1.2f, 0), Quaternion.identity);
+            shot.Source = Play.Find<YellerScript>("Yeller");
+            shot.Range = 1;
+        }
+        Play.Place("BoyObject", x);
+        Play.Frames(3);
+        Assert.Equal(order, Find(source).GetComponent<SpriteRenderer>().sortingOrder);
+        Assert.False(Find(source).GetComponent<Animator>().enabled);
+    }
+
     [Fact]
     public void WinningSavesTheLevelThenHighFiveTeacherAndStampedBulliesThenANextLevel()
     {
