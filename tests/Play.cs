@@ -7,11 +7,6 @@ public static class Play
 {
     public static readonly List<string> Printed = new List<string>();
 
-    public static void Register()
-    {
-        Scenes.Register();
-    }
-
     /// <summary>Loads a scene with a new save folder holding the given completed levels.</summary>
     public static void Start(int scene, params int[] completed)
     {

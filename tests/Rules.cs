@@ -12,7 +12,7 @@ public class SaveGameManagerTests
 
     public SaveGameManagerTests()
     {
-        Play.Register();
+        Scenes.Register();
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         saveFile = Path.Combine(Application.persistentDataPath, "BTB.txt");
         SaveGameManager.Init();
