@@ -10,6 +10,16 @@ public class EndTests
 
     static int Loads(int scene) { return Play.Printed.Count(p => p.StartsWith("scene " + scene + " ")); }
 
+    /// <summary>A yeller's shot standing or flying at a spot.</summary>
+    static void Shoot(float x, float speed)
+    {
+        YellerScript yeller = Play.Find<YellerScript>("Yeller");
+        BullyProjectileScript shot = (BullyProjectileScript)Object.Instantiate(yeller.ProjectilePrefab, new Vector3(x, 1.2f, 0), Quaternion.identity);
+        shot.Speed = speed;
+        shot.Range = 10;
+        shot.Source = yeller;
+    }
+
     static void BothInTheGoal()
     {
         Play.Place("BoyObject", -5.5f);
@@ -75,11 +85,7 @@ public class EndTests
             Play.Run("tap Y Button Boy");
         Play.Frames(2);
         Watch();
-        YellerScript yeller = Play.Find<YellerScript>("Yeller");
-        BullyProjectileScript shot = (BullyProjectileScript)Object.Instantiate(yeller.ProjectilePrefab, new Vector3(10, 1.2f, 0), Quaternion.identity);
-        shot.Speed = speed;
-        shot.Range = 10;
-        shot.Source = yeller;
+        Shoot(10, speed);
         Play.Frames(1);
         Assert.Equal(caught, string.Join(" ", deaths));
         Assert.Equal(shield && caught == "", GameObject.Find("Shot(Clone)") == null);
@@ -111,11 +117,7 @@ public class EndTests
     {
         Play.Level();
         if (source == "Yeller")
-        {
-            BullyProjectileScript shot = (BullyProjectileScript)Object.Instantiate(Play.Find<YellerScript>("Yeller").ProjectilePrefab, new Vector3(x, 1.2f, 0), Quaternion.identity);
-            shot.Source = Play.Find<YellerScript>("Yeller");
-            shot.Range = 1;
-        }
+            Shoot(x, 0);
         Play.Place("BoyObject", x);
         Play.Frames(3);
         Assert.Equal(order, Find(source).GetComponent<SpriteRenderer>().sortingOrder);
@@ -213,11 +215,7 @@ public class EndTests
         Find("BoyObject").gameObject.AddComponent<PlayerScript>();
         GameObject.Find("VisionSquare").GetComponent<BoxCollider2D>().isTrigger = true;
         if (what == "Shot")
-        {
-            BullyProjectileScript shot = (BullyProjectileScript)Object.Instantiate(Play.Find<YellerScript>("Yeller").ProjectilePrefab, new Vector3(x, 1.2f, 0), Quaternion.identity);
-            shot.Speed = 0;
-            shot.Range = 1;
-        }
+            Shoot(x, 0);
         Play.Place("HidingSpot", hiding ? x - 1.4f : -2.5f, 1);
         Play.Place("BoyObject", x - 1.4f);
         Play.Frames(2);

@@ -8,13 +8,6 @@ public class LevelTests
     static Transform Girl { get { return GameObject.Find("GirlObject").transform; } }
     static Camera View { get { return Camera.main; } }
 
-    static void Hold(string axis, int value, int frames)
-    {
-        Play.Run("axis " + axis + " " + value);
-        Play.Frames(frames);
-        Play.Run("axis " + axis + " 0");
-    }
-
     [Fact]
     public void IntroSnapsToTheGoalHoldsPansAndResizesToTheChildrenThenFollows()
     {
@@ -31,7 +24,7 @@ public class LevelTests
         Assert.True(PlayerInputState.CanBoyMove);
         Assert.Equal(10, View.transform.position.x, 2);
         Assert.Equal(30 / (2 * 16f / 9), View.orthographicSize, 2);
-        Hold("Horizontal Girl", -1, 50);
+        Play.Hold("Horizontal Girl", -1, 50);
         Assert.Equal(7.5, View.transform.position.x, 1);
     }
 
@@ -54,10 +47,10 @@ public class LevelTests
     public void EachChildWalksOnItsOwnAxis()
     {
         Play.Level();
-        Hold("Horizontal Boy", -1, 20);
+        Play.Hold("Horizontal Boy", -1, 20);
         Assert.Equal(-1.9, Boy.position.x, 2);
         Assert.Equal(2, Girl.position.x);
-        Hold("Horizontal Girl", 1, 10);
+        Play.Hold("Horizontal Girl", 1, 10);
         Assert.Equal(2.9, Girl.position.x, 2);
     }
 
@@ -66,11 +59,11 @@ public class LevelTests
     {
         Play.Level();
         Play.Place("BoyObject", -12.5f, 4);
-        Hold("Horizontal Boy", -1, 60);
+        Play.Hold("Horizontal Boy", -1, 60);
         Assert.Equal(-13.5, Boy.position.x, 3);
         Assert.Equal(0.8, Boy.position.y, 3);
         Assert.True(Boy.GetComponent<MovementScript>().isGrounded);
-        Hold("Horizontal Girl", -1, 100);
+        Play.Hold("Horizontal Girl", -1, 100);
         Assert.Equal(-7.5, Girl.position.x, 3);
     }
 
@@ -82,7 +75,7 @@ public class LevelTests
         Play.Run("tap A Button Girl");
         Play.Frames(80);
         Assert.Equal(1.8, Girl.position.y, 3);
-        Hold("Horizontal Girl", 1, 30);
+        Play.Hold("Horizontal Girl", 1, 30);
         Play.Frames(30);
         Assert.Equal(0.8, Girl.position.y, 3);
     }
@@ -91,7 +84,7 @@ public class LevelTests
     public void RollIsFastLockedAndCooledDown()
     {
         Play.Level();
-        Hold("Horizontal Boy", -1, 1);
+        Play.Hold("Horizontal Boy", -1, 1);
         Play.Run("tap A Button Boy");
         Assert.Contains("SoundController play one shot roll", Play.Printed);
         Assert.False(PlayerInputState.CanBoyMove);
@@ -111,7 +104,7 @@ public class LevelTests
     {
         Play.Level();
         Play.Place("BoyObject", -6.5f);
-        Hold("Horizontal Boy", -1, 1);
+        Play.Hold("Horizontal Boy", -1, 1);
         Play.Run("tap A Button Boy");
         Play.Frames(30);
         Assert.InRange(Boy.position.x, -11.2f, -10.475f);
@@ -148,7 +141,7 @@ public class LevelTests
         Transform shield = GameObject.FindWithTag("ProjectileShield").transform;
         Assert.Same(Boy, shield.parent);
         Assert.Contains("SoundController play one shot shield", Play.Printed);
-        Hold("Horizontal Boy", 1, 21);
+        Play.Hold("Horizontal Boy", 1, 21);
         Assert.Equal(1, Boy.position.x, 2);
         Assert.Equal(Boy.position, shield.position);
         Play.Run("tap A Button Boy");
@@ -160,7 +153,7 @@ public class LevelTests
         Assert.Contains("yelled", Play.Find<Animator>("Yeller").Triggers);
         Play.Run("tap Y Button Boy");
         Assert.Null(GameObject.FindWithTag("ProjectileShield"));
-        Hold("Horizontal Boy", 1, 11);
+        Play.Hold("Horizontal Boy", 1, 11);
         Assert.Equal(38, Boy.position.x, 2);
     }
 
@@ -172,7 +165,7 @@ public class LevelTests
         Transform bubble = GameObject.FindWithTag("ForceField").transform;
         Assert.Same(Girl, bubble.parent);
         Assert.True(Girl.GetComponent<Animator>().GetBool("powerOn"));
-        Hold("Horizontal Girl", 1, 10);
+        Play.Hold("Horizontal Girl", 1, 10);
         Play.Run("tap A Button Girl");
         Play.Frames(10);
         Assert.Equal(new Vector3(2, 0.8f, 0), Girl.position);
@@ -385,7 +378,7 @@ public class LevelTests
         SwitchCharactersScript switcher = GameObject.Find("Game").AddComponent<SwitchCharactersScript>();
         Play.Frames(1);
         Assert.Same(Boy, View.transform.parent);
-        Hold("Horizontal Boy", -1, 11);
+        Play.Hold("Horizontal Boy", -1, 11);
         Assert.Equal(new Vector3(-1, 0.8f, -10), View.transform.position);
         switcher.SwitchCharacters();
         Assert.Equal(new Vector3(2, 0.8f, -10), View.transform.position);

@@ -50,12 +50,18 @@ public static class Play
             Host.Frame();
     }
 
-    /// <summary>Sets an axis for one frame, then back to zero for one.</summary>
-    public static void Push(string axis, int value)
+    /// <summary>Holds an axis for some frames, then sets it back to zero.</summary>
+    public static void Hold(string axis, int value, int frames)
     {
         Run("axis " + axis + " " + value);
-        Frames(1);
+        Frames(frames);
         Run("axis " + axis + " 0");
+    }
+
+    /// <summary>One push of an axis: a frame at the value, then a frame at zero.</summary>
+    public static void Push(string axis, int value)
+    {
+        Hold(axis, value, 1);
         Frames(1);
     }
 

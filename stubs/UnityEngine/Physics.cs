@@ -11,13 +11,14 @@ namespace UnityEngine
     {
         public bool isTrigger;
 
-        internal abstract Vector2 WorldMin();
-        internal abstract Vector2 WorldMax();
+        /// <summary>The lower and upper corners of the collider's box in the world.</summary>
+        internal abstract void WorldBox(out Vector2 min, out Vector2 max);
 
         /// <summary>Boxes that only touch at an edge do not overlap.</summary>
         internal bool Overlaps(Vector2 min, Vector2 max)
         {
-            Vector2 ownMin = WorldMin(), ownMax = WorldMax();
+            Vector2 ownMin, ownMax;
+            WorldBox(out ownMin, out ownMax);
             return ownMin.x < max.x && min.x < ownMax.x && ownMin.y < max.y && min.y < ownMax.y;
         }
     }
@@ -28,16 +29,14 @@ namespace UnityEngine
         public Vector2 center;
 
         // Centre = world position + world scale times center; size = |world scale times size|.
-        Vector2 HalfSize()
+        internal override void WorldBox(out Vector2 min, out Vector2 max)
         {
-            Vector2 scaled = Vector2.Scale(transform.lossyScale, size);
-            return new Vector2(Math.Abs(scaled.x) / 2, Math.Abs(scaled.y) / 2);
+            Vector3 scale = transform.lossyScale;
+            Vector2 middle = transform.position + Vector3.Scale(scale, center);
+            Vector2 half = new Vector2(Math.Abs(scale.x * size.x) / 2, Math.Abs(scale.y * size.y) / 2);
+            min = new Vector2(middle.x - half.x, middle.y - half.y);
+            max = new Vector2(middle.x + half.x, middle.y + half.y);
         }
-
-        Vector2 WorldCenter() { return transform.position + Vector3.Scale(transform.lossyScale, center); }
-
-        internal override Vector2 WorldMin() { return new Vector2(WorldCenter().x - HalfSize().x, WorldCenter().y - HalfSize().y); }
-        internal override Vector2 WorldMax() { return new Vector2(WorldCenter().x + HalfSize().x, WorldCenter().y + HalfSize().y); }
     }
 
     public class Collision2D
