@@ -62,7 +62,7 @@ public static class Program
         }
     }
 
-    /// <summary>What is on screen: the camera, each shown renderer, the animators and the GUI.</summary>
+    /// <summary>What is on screen: the camera, each shown renderer and GUI texture, the animators and the GUI.</summary>
     static void Report()
     {
         Console.WriteLine("--- frame {0}, scene {1}, input {2}, timeScale {3}", Host.FrameCount, Application.loadedLevel,
@@ -72,11 +72,14 @@ public static class Program
         foreach (GameObject shown in Host.LiveObjects().Where(o => o.renderer != null && o.renderer.enabled))
         {
             TextMesh text = shown.GetComponent<TextMesh>();
+            SpriteRenderer picture = shown.GetComponent<SpriteRenderer>();
             float turned = shown.transform.rotation.angle;
-            Console.WriteLine("  {0} at {1} scale {2} {3} order {4}{5}{6}", shown.name, shown.transform.position, shown.transform.localScale,
+            Console.WriteLine("  {0} at {1} scale {2} {3} order {4}{5}{6}{7}", shown.name, shown.transform.position, shown.transform.localScale,
                 shown.renderer.color, shown.renderer.sortingOrder, turned == 0 ? "" : string.Format(" turned {0:0}", turned),
-                text == null ? "" : " \"" + text.text + "\"");
+                text == null ? "" : " \"" + text.text + "\"", picture == null ? "" : " sprite " + picture.sprite.name);
         }
+        foreach (GUITexture texture in Host.LiveObjects().Select(o => o.GetComponent<GUITexture>()).Where(t => t != null && t.enabled))
+            Console.WriteLine("  {0} texture inset {1}", texture.name, texture.pixelInset);
         foreach (Animator animator in Host.LiveObjects().Select(o => o.GetComponent<Animator>()).Where(a => a != null))
         {
             Console.WriteLine("  animator {0}{1}: {2}{3}", animator.name, animator.enabled ? "" : " (off)",

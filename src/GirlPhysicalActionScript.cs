@@ -31,8 +31,7 @@ public class GirlPhysicalActionScript : PhysicalActionScript
             actionProgress -= Time.deltaTime;
             PlayerInputState.CanGirlPower = false;
         }
-
-        if (move.isGrounded)
+        else if (move.isGrounded)
         {
             PlayerInputState.CanGirlPower = true;
         }

@@ -35,10 +35,7 @@ public class OverallViewCameraCalculator : CameraCalculator {
         info.position = new Vector2((lowerLeftCorner.x + UpperRightCorner.x) / 2, (lowerLeftCorner.y + UpperRightCorner.y) / 2);
         float height = UpperRightCorner.y - lowerLeftCorner.y;
         float width = UpperRightCorner.x - lowerLeftCorner.x;
-        // This picks the axis only by comparing raw height and width, not the screen aspect. On a
-        // wide screen, a bounds area that is slightly taller than wide can still be cut off at the
-        // sides.
-        if (height >= width)
+        if (height * Camera.main.aspect >= width)
         {
             info.size = height / 2;
         }

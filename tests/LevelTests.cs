@@ -41,6 +41,8 @@ public class LevelTests
         CameraInformation overall = new OverallViewCameraCalculator().CalculateCameraInformation();
         Assert.Equal(new Vector2(23, 6), overall.position);
         Assert.Equal(76 / (2 * 16f / 9), overall.size, 2);
+        Play.Find<SpriteRenderer>("CameraBounds").sprite = new Sprite("CameraBounds", 20, 16);
+        Assert.Equal(8, new OverallViewCameraCalculator().CalculateCameraInformation().size, 2);
     }
 
     [Fact]
@@ -121,16 +123,17 @@ public class LevelTests
     public void GirlJumpsOnlyFromTheGroundAndHerPowerWaitsForTheLanding()
     {
         Play.Level();
-        Play.Run("tap A Button Girl");
-        Play.Frames(20);
+        Play.Run("press A Button Girl", "frames 1", "tap Y Button Girl", "release A Button Girl");
+        Assert.Null(GameObject.FindWithTag("ForceField"));
+        Play.Frames(17);
         Assert.InRange(Girl.position.y, 1.5f, 2.1f);
         Assert.False(PlayerInputState.CanGirlPower);
-        Play.Run("tap A Button Girl", "tap Y Button Girl");
+        Play.Run("tap A Button Girl");
         Assert.Single(Play.Printed, "SoundController play one shot jump");
-        Assert.Null(GameObject.FindWithTag("ForceField"));
         Play.Frames(80);
         Assert.Equal(0.8, Girl.position.y, 3);
-        Assert.True(PlayerInputState.CanGirlPower);
+        Play.Run("tap Y Button Girl");
+        Assert.NotNull(GameObject.FindWithTag("ForceField"));
     }
 
     [Fact]
