@@ -113,9 +113,9 @@ public class BoyPhysicalActionScript : PhysicalActionScript
     // Returns true if there is something above the boy. Used for checking if the boy can get up
     bool CheckTopCollision ()
     {
-        // Uses the unscaled collider size to find the bottom of the box, then centres the
+        // Uses the scaled collider size to find the bottom of the box, then centres the
         // standing-size probe above it.
-        float posY = gameObject.transform.position.y - gameObject.GetComponent<BoxCollider2D>().size.y / 2f;
+        float posY = gameObject.transform.position.y - gameObject.GetComponent<BoxCollider2D>().size.y * gameObject.transform.localScale.y / 2f;
         float testY = posY + defaultBoxSize.y / 2f;
         boundTester.transform.position = new Vector2 (gameObject.transform.position.x, testY);
 

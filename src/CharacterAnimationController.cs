@@ -70,8 +70,8 @@ public class CharacterAnimationController : MonoBehaviour
             float z = powerAnim.transform.localScale.z;
             if (movement.FacingXDirection() > 0)
             {
-                // This negates whatever scale the effect has now, so two right-facing activations
-                // in a row cancel out.
+                // Each activation brings a new copy, parented with its world scale kept, so this
+                // flip makes the effect face the way the child does.
                 powerAnim.transform.localScale = new Vector3(-1 * x, y, z);
             }
             else

@@ -143,11 +143,12 @@ public class MainMenuScript : MonoBehaviour {
 		}
 		else
 		{
-			// The selection moves once per push. The axis must return to exactly zero before the
-			// next step. Positive is up, and the list wraps from Play to Quit and back.
+			// The selection moves once per push, and not while the controls overlay shows. The axis
+			// must return to exactly zero before the next step. Positive is up, and the list wraps
+			// from Play to Quit and back.
 			float vertical = Input.GetAxis("Vertical");
 			//if the joystick has not been changed before and has some input
-			if(previousVertical == 0.0f && vertical != 0.0f)
+			if(previousVertical == 0.0f && vertical != 0.0f && !displayingControls)
 			{
 				//if play game was selected
 				if(selection == MenuSelection.Play)

@@ -13,8 +13,8 @@ public class PanToPointCamera : TransitionCamera {
 	private Vector3 startPosition = new Vector3(0, 0, 0);
 	// Use this for initialization
 	void Start () {
-		// The start is captured only once, in Start. Destinations set later still use this first
-		// position to work out the speed.
+		// The start is captured here and again when a new destination is set after arriving, and
+		// sets the speed.
 		startPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 		transitioning = true;
 	}
@@ -23,6 +23,8 @@ public class PanToPointCamera : TransitionCamera {
 	void Update () {
 		if (!(destination.Equals(new Vector2(transform.position.x, transform.position.y))))
 		{
+			if (!transitioning)
+				startPosition = transform.position;
 			transitioning = true;
 			Vector3 newPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 

@@ -19,8 +19,7 @@ public class SizeChangeCamera : TransitionCamera
     void Start()
     {
         camera = GetComponent<Camera>();
-        // The rate uses this first size. A later targetSize still scales the step by the original
-        // difference, and if that difference is zero the step is zero and no progress is made.
+        // The rate uses this size, taken again when a new targetSize is set after arriving.
         startingSize = camera.orthographicSize;
         transitioning = true;
     }
@@ -32,6 +31,8 @@ public class SizeChangeCamera : TransitionCamera
         float currentSize = camera.orthographicSize;
         if (currentSize != targetSize)
         {
+            if (!transitioning)
+                startingSize = currentSize;
             transitioning = true;
             float diff_x = targetSize - startingSize;
 

@@ -211,9 +211,9 @@ public class VictorySequenceStateMachine : MonoBehaviour {
       } else {
         teacherWidth = desk.GetSpriteWidth() / 2;
       }
-      // Row width: half the teacher or desk width plus the bullies and spacing, used to centre the
-      // row on the camera.
-      float totalWidth = teacherWidth + bully2.GetSpriteWidth() + bully4.GetSpriteWidth() + bully1.GetSpriteWidth() + bully3.GetSpriteWidth() / 2;
+      // Row width: half the teacher or desk width, the first three bullies, half the last one and
+      // the spacing, used to centre the row on the camera.
+      float totalWidth = teacherWidth + bully2.GetSpriteWidth() + bully3.GetSpriteWidth() + bully1.GetSpriteWidth() + bully4.GetSpriteWidth() / 2;
       if(currType == GoalScript.TeacherType.Sitting) {
         totalWidth += distanceBetweenCharacters * 4;
       } else {

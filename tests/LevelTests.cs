@@ -26,6 +26,14 @@ public class LevelTests
         Assert.Equal(30 / (2 * 16f / 9), View.orthographicSize, 2);
         Play.Hold("Horizontal Girl", -1, 50);
         Assert.Equal(7.5, View.transform.position.x, 1);
+
+        View.GetComponent<CameraController>().enabled = false;
+        PanToPointCamera pan = View.GetComponent<PanToPointCamera>();
+        pan.destination = new Vector2(-5, 1.5f);
+        pan.enabled = true;
+        Play.Frames(80);
+        Assert.Equal(new Vector3(-5, 1.5f, -10), View.transform.position);
+        Assert.False(pan.IsTransitioning());
     }
 
     [Fact]
@@ -117,6 +125,13 @@ public class LevelTests
         Play.Frames(70);
         Assert.Equal(new Vector3(58, 0.8f, 0), Boy.position);
         Assert.Contains("SoundController play one shot vent", Play.Printed);
+
+        Play.Start(3);
+        Boy.localScale = new Vector3(1, 0.4f, 1);
+        Play.Frames(180);
+        Play.Run("tap A Button Boy");
+        Play.Frames(30);
+        Assert.True(PlayerInputState.CanBoyMove);
     }
 
     [Fact]

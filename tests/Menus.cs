@@ -35,7 +35,11 @@ public class MainMenuTests
         Play.Run("tap Return");
         Assert.Contains("label (160, 45, 960, 540) controls", Host.Drawn);
         Assert.False(Option("Play").enabled);
-        Play.Run("tap Escape");
+        Play.Push("Vertical", -1);
+        Play.Run("tap Return");
+        Assert.Equal(0, Application.loadedLevel);
+        Assert.True(Option("Play").enabled && Highlighted("Controls"));
+        Play.Run("tap Return", "tap Escape");
         Assert.DoesNotContain(Host.Drawn, d => d.StartsWith("label"));
         Assert.True(Option("Play").enabled);
 
