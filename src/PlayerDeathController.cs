@@ -31,11 +31,10 @@ public class PlayerDeathController : MonoBehaviour {
     bool boyHiding = boy.hide;
     bool applyBoyPower = boy.GetCurrentPowerState() == CharacterPowerScript.PowerState.On;
 
-    Dictionary<int, Collider2D> activatedBoyPowerBullets = new Dictionary<int, Collider2D>();
-    // Projectiles touching both players go here when the boy's overlap was recorded first; those
-    // touching only the girl go to the girl dictionary.
-    Dictionary<int, Collider2D> firstHitBullerWithDistractedBoy = new Dictionary<int, Collider2D>();
-    Dictionary<int, Collider2D> firstHitBullerWithDistractedGirl = new Dictionary<int, Collider2D>();
+    // Projectiles touching only the boy, both players, or only the girl, keyed by instance id.
+    Dictionary<int, Collider2D> boyOnlyBullets = new Dictionary<int, Collider2D>();
+    Dictionary<int, Collider2D> sharedBullets = new Dictionary<int, Collider2D>();
+    Dictionary<int, Collider2D> girlOnlyBullets = new Dictionary<int, Collider2D>();
 
     //------------ BOY DEATH ---------
     Collider2D[] collidersInsideBoy = BasicCollisionsScript.CheckCollisionsInside(boy.gameObject);
@@ -50,7 +49,7 @@ public class PlayerDeathController : MonoBehaviour {
         PlayerDeath(Player.Boy, otherCollider.gameObject);
         return;
       } else if (otherCollider.gameObject.layer == LayerMask.NameToLayer("Projectiles")) {
-        activatedBoyPowerBullets[otherCollider.GetInstanceID()] = otherCollider;
+        boyOnlyBullets[otherCollider.GetInstanceID()] = otherCollider;
       }
     }
 
@@ -66,12 +65,12 @@ public class PlayerDeathController : MonoBehaviour {
       } else if (otherCollider.gameObject.layer == LayerMask.NameToLayer("Projectiles")) {
         // A projectile found in both overlap lists is moved out of the boy-only set, so each
         // dictionary ends up holding disjoint projectiles.
-        if (activatedBoyPowerBullets.ContainsKey(otherCollider.GetInstanceID())) {
+        if (boyOnlyBullets.ContainsKey(otherCollider.GetInstanceID())) {
           //remove the projectile from it, and then add it back to the differnet dictionary.
-          activatedBoyPowerBullets.Remove(otherCollider.GetInstanceID());
-          firstHitBullerWithDistractedBoy[otherCollider.GetInstanceID()] = otherCollider;
+          boyOnlyBullets.Remove(otherCollider.GetInstanceID());
+          sharedBullets[otherCollider.GetInstanceID()] = otherCollider;
         } else {
-          firstHitBullerWithDistractedGirl[otherCollider.GetInstanceID()] = otherCollider;
+          girlOnlyBullets[otherCollider.GetInstanceID()] = otherCollider;
         }
       }
     }
@@ -79,8 +78,8 @@ public class PlayerDeathController : MonoBehaviour {
     // With the boy's power on, a projectile hitting only the girl still kills her; shared hits
     // depend on travel direction; boy-only hits are destroyed.
     if (applyBoyPower) {
-      if (firstHitBullerWithDistractedGirl.Count > 0) {
-        foreach (Collider2D otherCollider in firstHitBullerWithDistractedGirl.Values) {
+      if (girlOnlyBullets.Count > 0) {
+        foreach (Collider2D otherCollider in girlOnlyBullets.Values) {
           // Marking the killing projectile indestructible keeps it in place while the death is
           // handled.
           otherCollider.GetComponent<BullyProjectileScript>().Indestructible = true;
@@ -88,10 +87,10 @@ public class PlayerDeathController : MonoBehaviour {
           break;
         }
         return;
-      } else if (firstHitBullerWithDistractedBoy.Count > 0) {
+      } else if (sharedBullets.Count > 0) {
         float boyPosition = boy.transform.position.x;
         float girlPosition = girl.transform.position.x;
-        foreach (Collider2D otherCollider in firstHitBullerWithDistractedBoy.Values) {
+        foreach (Collider2D otherCollider in sharedBullets.Values) {
           BullyProjectileScript proj = otherCollider.gameObject.GetComponent<BullyProjectileScript>();
           float projSign = Mathf.Sign(proj.Speed);
           // Positive when the boy is right of the girl. A projectile moving the same way passed
@@ -110,35 +109,35 @@ public class PlayerDeathController : MonoBehaviour {
 
       // Reached only when no girl death occurred; projectiles touching only the boy are blocked by
       // his power.
-      foreach (Collider2D otherCollider in activatedBoyPowerBullets.Values) {
+      foreach (Collider2D otherCollider in boyOnlyBullets.Values) {
         Destroy(otherCollider.gameObject);
       }
     } else {
-      if (firstHitBullerWithDistractedBoy.Count > 0) {
+      if (sharedBullets.Count > 0) {
         // A shared hit kills the boy unless he is hiding, in which case it passes on to the girl.
         if (!boyHiding) {
-          foreach (Collider2D otherCollider in firstHitBullerWithDistractedBoy.Values) {
+          foreach (Collider2D otherCollider in sharedBullets.Values) {
             otherCollider.GetComponent<BullyProjectileScript>().Indestructible = true;
             PlayerDeath(Player.Boy, otherCollider.gameObject);
             break;
           }
         } else {
-          foreach (Collider2D otherCollider in firstHitBullerWithDistractedBoy.Values) {
+          foreach (Collider2D otherCollider in sharedBullets.Values) {
             otherCollider.GetComponent<BullyProjectileScript>().Indestructible = true;
             PlayerDeath(Player.Girl, otherCollider.gameObject);
             break;
           }
         }
         return;
-      } else if (activatedBoyPowerBullets.Count > 0 && !boyHiding) {
-        foreach (Collider2D otherCollider in activatedBoyPowerBullets.Values) {
+      } else if (boyOnlyBullets.Count > 0 && !boyHiding) {
+        foreach (Collider2D otherCollider in boyOnlyBullets.Values) {
           otherCollider.GetComponent<BullyProjectileScript>().Indestructible = true;
           PlayerDeath(Player.Boy, otherCollider.gameObject);
           break;
         }
         return;
-      } else if (firstHitBullerWithDistractedGirl.Count > 0) {
-        foreach (Collider2D otherCollider in firstHitBullerWithDistractedGirl.Values) {
+      } else if (girlOnlyBullets.Count > 0) {
+        foreach (Collider2D otherCollider in girlOnlyBullets.Values) {
           otherCollider.GetComponent<BullyProjectileScript>().Indestructible = true;
           PlayerDeath(Player.Girl, otherCollider.gameObject);
           break;

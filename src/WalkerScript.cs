@@ -61,14 +61,14 @@ public class WalkerScript : BullyScript
         // It looks five walk-steps ahead on each side.
         float distanceModifier = 5;
 
-        var colliderAbove = GetCollisionsNextUpdate(-1, distanceModifier, true);
-        var colliderBelow = GetCollisionsNextUpdate(1, distanceModifier, true);
+        var collidersLeft = GetCollisionsNextUpdate(-1, distanceModifier, true);
+        var collidersRight = GetCollisionsNextUpdate(1, distanceModifier, true);
 
         float deltaX = MovementScript.GetDeltaXFromSpeed (WalkSpeed * distanceModifier);
-        var notTooFarInLeft = (colliderAbove.Count > 0 || (transform.position.x - deltaX) < (Origin.x - DistanceFromOrigin));
-        var notTooFarInRight = (colliderBelow.Count > 0 || (transform.position.x + deltaX) > (Origin.x + DistanceFromOrigin));
+        var noRoomLeft = (collidersLeft.Count > 0 || (transform.position.x - deltaX) < (Origin.x - DistanceFromOrigin));
+        var noRoomRight = (collidersRight.Count > 0 || (transform.position.x + deltaX) > (Origin.x + DistanceFromOrigin));
 
-        return !(notTooFarInLeft && notTooFarInRight);
+        return !(noRoomLeft && noRoomRight);
     }
 
 }
