@@ -15,38 +15,38 @@ public class PickYourLevel : MonoBehaviour {
 	/// </summary>
 	public void OnGUI() {
 		
-		int buttosnWidth = 100;
+		int buttonWidth = 100;
 		int buttonHeight = 100;
 		
 		int x = Screen.width / 2;		
 		
 		//Tutorial Level
-		if(GUI.Button(new Rect(x - buttosnWidth, Screen.height/4,buttosnWidth *2, buttonHeight),
+		if(GUI.Button(new Rect(x - buttonWidth, Screen.height/4,buttonWidth *2, buttonHeight),
 		              "Tutorial")) {
 			// Loads the tutorial level.
 			Application.LoadLevel("Tutorial_Level");		
 		}
 		
 		// Level 1
-		if(GUI.Button(new Rect(x - buttosnWidth * 2, Screen.height / 2, buttosnWidth, buttonHeight), "Level 1")) {
+		if(GUI.Button(new Rect(x - buttonWidth * 2, Screen.height / 2, buttonWidth, buttonHeight), "Level 1")) {
 			// The first level
 			Application.LoadLevel("Level1_Remake");
 		}
 		
 		//Level 2
-		if(GUI.Button(new Rect(x - buttosnWidth, Screen.height / 2, buttosnWidth, buttonHeight), "Level 2")) {
+		if(GUI.Button(new Rect(x - buttonWidth, Screen.height / 2, buttonWidth, buttonHeight), "Level 2")) {
 			// Level 2
 			Application.LoadLevel("Level2_Remake");
 		}
 		
 		// Level 3
-		if(GUI.Button(new Rect(x, Screen.height / 2, buttosnWidth, buttonHeight), "Level 3")) {
+		if(GUI.Button(new Rect(x, Screen.height / 2, buttonWidth, buttonHeight), "Level 3")) {
 			// Level 3
 			Application.LoadLevel("Level_4");
 		}
 		
 		// Level 4
-		if(GUI.Button(new Rect (x + buttosnWidth, Screen.height/2, buttosnWidth, buttonHeight), "Level 4"))
+		if(GUI.Button(new Rect (x + buttonWidth, Screen.height/2, buttonWidth, buttonHeight), "Level 4"))
 		{
 			//Load Level 5
 			Application.LoadLevel("Level_5");

@@ -15,14 +15,14 @@ public class StartMenuScript : MonoBehaviour
 		if (customSkin != null)
 				GUI.skin = customSkin;
 		
-		int buttosnWidth = 100;
+		int buttonWidth = 100;
 		int buttonHeight = 100;
-		int buttonWidthHalve = buttosnWidth / 2;
+		int buttonWidthHalve = buttonWidth / 2;
 		
 		int x = Screen.width / 2;
 		
 		// Play button
-		if (GUI.Button (new Rect (x - buttonWidthHalve, 390, buttosnWidth, buttonHeight), "Play")) {
+		if (GUI.Button (new Rect (x - buttonWidthHalve, 390, buttonWidth, buttonHeight), "Play")) {
 			// Loads the level selection.
 			Application.LoadLevel ("LevelSelection");		
 		}

@@ -87,21 +87,21 @@ public class VentScript : EnvironmentScript
         }
 
     }
-    void useVent(GameObject newVent, GameObject playerPos)
+    void useVent(GameObject newVent, GameObject player)
     { 
         
         BoxCollider2D ventBoxCollider = newVent.collider2D as BoxCollider2D;
-        BoxCollider2D playerBoxCollider = playerPos.collider2D as BoxCollider2D;
+        BoxCollider2D playerBoxCollider = player.collider2D as BoxCollider2D;
 
         Vector2 ventScale = Vector2.Scale(newVent.transform.localScale, ventBoxCollider.size);
-        Vector2 playerScale = Vector2.Scale(playerPos.transform.localScale, playerBoxCollider.size);
-        Vector2 playerOffset = Vector2.Scale(playerPos.transform.localScale, playerBoxCollider.center);
+        Vector2 playerScale = Vector2.Scale(player.transform.localScale, playerBoxCollider.size);
+        Vector2 playerOffset = Vector2.Scale(player.transform.localScale, playerBoxCollider.center);
 
         // Puts the bottom of the character's box 0.005 above the bottom of the vent's box,
         // corrected for the collider centre offset.
-        playerPos.transform.position = new Vector3(newVent.transform.position.x, 
-                                                 newVent.transform.position.y - (ventScale.y / 2f) + playerScale.y / 2f + 0.005f - playerOffset.y, 
-                                                 playerPos.transform.position.z);
+        player.transform.position = new Vector3(newVent.transform.position.x, 
+                                              newVent.transform.position.y - (ventScale.y / 2f) + playerScale.y / 2f + 0.005f - playerOffset.y, 
+                                              player.transform.position.z);
 
         player.GetComponent<BoxCollider2D>().enabled = true;
         player.transform.position = new Vector3(player.transform.position.x, player.transform.position.y, 0f);

@@ -81,27 +81,27 @@ public class Wormhole : EnvironmentScript
         
     }
 
-    public void useDoor(GameObject newDoor, GameObject playerPos)
+    public void useDoor(GameObject newDoor, GameObject player)
     {
         BoxCollider2D doorBoxCollider = newDoor.collider2D as BoxCollider2D;
-        BoxCollider2D playerBoxCollider = playerPos.collider2D as BoxCollider2D;
+        BoxCollider2D playerBoxCollider = player.collider2D as BoxCollider2D;
 
         Vector2 doorScale = Vector2.Scale(newDoor.transform.localScale, doorBoxCollider.size);
-        Vector2 playerScale = Vector2.Scale(playerPos.transform.localScale, playerBoxCollider.size);
-        Vector2 playerOffset = Vector2.Scale(playerPos.transform.localScale, playerBoxCollider.center);
+        Vector2 playerScale = Vector2.Scale(player.transform.localScale, playerBoxCollider.size);
+        Vector2 playerOffset = Vector2.Scale(player.transform.localScale, playerBoxCollider.center);
 
         // Feet land 0.005 above the bottom of the destination door's box, with the collider centre
         // offset removed.
-        playerPos.transform.position = new Vector3(newDoor.transform.position.x,
-                                                 newDoor.transform.position.y - (doorScale.y / 2f) + playerScale.y / 2f + 0.005f - playerOffset.y, 
-                                                 playerPos.transform.position.z);
+        player.transform.position = new Vector3(newDoor.transform.position.x,
+                                              newDoor.transform.position.y - (doorScale.y / 2f) + playerScale.y / 2f + 0.005f - playerOffset.y, 
+                                              player.transform.position.z);
 
-        playerPos.GetComponent<BoxCollider2D>().enabled = true;
-        playerPos.transform.position = new Vector3(playerPos.transform.position.x, playerPos.transform.position.y, 0f);
-        playerPos.GetComponent<MovementScript>().enabled = true;
+        player.GetComponent<BoxCollider2D>().enabled = true;
+        player.transform.position = new Vector3(player.transform.position.x, player.transform.position.y, 0f);
+        player.GetComponent<MovementScript>().enabled = true;
 
         // Gives back the interact right that PerformInteraction took away.
-        if (playerPos.CompareTag("Boy"))
+        if (player.CompareTag("Boy"))
             PlayerInputState.CanBoyInteract = true;
         else
             PlayerInputState.CanGirlInteract = true;
