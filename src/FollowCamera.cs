@@ -176,7 +176,7 @@ public class FollowCamera : CameraCalculator{
         // is centred on the bounds.
         if (leftOutOfBounds || rightOutOfBounds)
         {
-            nextX = (lowerLeftCorner.x + UpperRightCorner.x) / 2; ;
+            nextX = (lowerLeftCorner.x + UpperRightCorner.x) / 2;
         }
         return nextX;
     }

@@ -130,7 +130,7 @@ public class GameStateMachine : MonoBehaviour {
             //Bring lookers and arrow lookers forward
             if (deathObject.transform.parent != null && deathObject.GetComponent<LookerVisionSquareScript>() != null)
             {
-                ((SpriteRenderer)deathObject.transform.parent.GetComponent<SpriteRenderer>()).sortingOrder = newLayer + 1;
+                deathObject.transform.parent.GetComponent<SpriteRenderer>().sortingOrder = newLayer + 1;
                 spritesToHideOnStamp.Add(deathObject.transform.parent.GetComponent<SpriteRenderer>());
             }
             // For a projectile, its Source is also brought forward and its animation is frozen.

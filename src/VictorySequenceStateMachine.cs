@@ -115,7 +115,7 @@ public class VictorySequenceStateMachine : MonoBehaviour {
       // One unit behind the camera along z so it sits behind the sprites at z 0; it fades from
       // alpha 0 to its target opacity alongside the slide.
       TransformableSprite black = (TransformableSprite)Instantiate(BlackScreen, new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z + 1.0f), Quaternion.identity);
-      black.SetColor(0.1764706f, 0.1764706f, 0.1764706f, 0);
+      black.SetColor(45f/255f, 45f/255f, 45f/255f, 0);
       black.SetTargetOpacity(1.0f);
       black.SetTransformTime(highFiveMoveTime);
     });
