@@ -284,7 +284,7 @@ public class VictorySequenceStateMachine : MonoBehaviour {
     // Added before the loop back, so after the fourth stamp and pause the sequence goes to the win
     // text rather than indexing a fifth bully.
     stampPause.Transitions.Add(new Transition(winTextState, () => {
-      return time <= 0 && bulliesStamped == 4;
+      return time <= 0 && bulliesStamped == bullies.Length;
     }));
     stampPause.Transitions.Add(new Transition(stampBullyState, () => {
       return time <= 0;
